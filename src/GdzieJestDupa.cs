@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no code; its component serves only as a marker.
+/// </summary>
+public class GdzieJestDupa : MonoBehaviour
+{
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common
+{
+	public interface ICustomNativeTemplateClient
+	{
+		string GetTemplateId();
+		/// <summary>
+		/// Assets are fetched by key; GetAvailableAssetNames lists names to use.
+		/// </summary>
+		byte[] GetImageByteArray(string key);
+		List<string> GetAvailableAssetNames();
+		string GetText(string key);
+		void PerformClick(string assetName);
+		void RecordImpression();
+	}
+}
