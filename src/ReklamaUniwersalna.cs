@@ -59,6 +59,7 @@ public class ReklamaUniwersalna : MonoBehaviour
 
                 // The regular canvas stays hidden until WylaczReklame brings it back.
                 canvasWlasciwy.SetActive(false);
+                czasStart = Time.time + tyleOdczekajZanimAktywujeszButton;
 
                 Destroy(tmpRD);
             }
@@ -92,8 +93,7 @@ public class ReklamaUniwersalna : MonoBehaviour
 
     private void Update()
     {
-        // czasStart is never set, so the UI and video start on the first frame in which Time.time
-        // is past zero.
+        // The UI and video start tyleOdczekajZanimAktywujeszButton seconds after the ad opens.
         if (!wlaczony)
         {
             if (Time.time > czasStart)
