@@ -11,7 +11,7 @@ static class Program
     {
         GameObject g = new GameObject(nazwa) { tag = tag };
         g.transform.SetParent(rodzic);
-        return g.AddComponent<T>();
+        return g.GetComponent<T>() ?? g.AddComponent<T>();
     }
 
     static AudioClip[] Dzwiek(string nazwa)
