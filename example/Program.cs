@@ -71,17 +71,18 @@ static class Program
         for (string linia = string.Empty; linia != null; linia = Console.ReadLine())
         {
             string[] slowa = linia.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            GameObject cel = slowa.Length > 0 ? GameObject.Find(slowa[0]) : null;
             if (slowa.Length == 1 && slowa[0] == "Escape")
             {
                 Input.PressKey(KeyCode.Escape);
             }
-            else if (slowa.Length > 0 && GameObject.Find(slowa[0]) == null)
+            else if (cel != null)
             {
-                Console.WriteLine("No object named " + slowa[0]);
+                cel.SendMessage(slowa.Length > 1 ? slowa[1] : string.Empty, slowa.Length > 2 ? int.Parse(slowa[2]) : null);
             }
             else if (slowa.Length > 0)
             {
-                GameObject.Find(slowa[0]).SendMessage(slowa.Length > 1 ? slowa[1] : string.Empty, slowa.Length > 2 ? int.Parse(slowa[2]) : null);
+                Console.WriteLine("No object named " + slowa[0]);
             }
             for (int i = 0; i < 50; i++)
             {

@@ -58,8 +58,7 @@ namespace UnityEngine
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .FirstOrDefault(x => x.Name == metoda && x.GetParameters().Length == argumenty.Length);
             if (m == null) { return false; }
-            object wynik = m.Invoke(c, argumenty);
-            if (wynik is System.Collections.IEnumerator it && c is MonoBehaviour mb) { mb.StartCoroutine(it); }
+            m.Invoke(c, argumenty);
             return true;
         }
 
