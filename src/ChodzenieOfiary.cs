@@ -38,7 +38,7 @@ public class ChodzenieOfiary : MonoBehaviour {
         if (doSciezki.Length > 0)
         {
             
-            toIleMamySciezek = doSciezki.Length;
+            toIleMamySciezek = Math.Min(doSciezki.Length, 5);
             Debug.Log( toIleMamySciezek.ToString());
             czyIsc = true;
             czyBiegac = false;

@@ -90,7 +90,7 @@ public class Strzal : MonoBehaviour {
 		// The firing ray reaches 500 units, beyond the 100-unit preview.
 		if (Physics.Raycast(ray, out hit, 500, mask.value))
 		{						
-			if ((czyWalicWOfiare && hit.collider.tag=="ofiara" ||  hit.collider.tag=="ofiaraInneCzesci")) {
+			if (czyWalicWOfiare && (hit.collider.tag=="ofiara" ||  hit.collider.tag=="ofiaraInneCzesci")) {
 				hit.collider.SendMessageUpwards("WyluzujOfiare");
 				Rigidbody rb = hit.collider.gameObject.GetComponent<Rigidbody>();
 				if (rb!=null){

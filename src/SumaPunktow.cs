@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Scores a timed round, keeps ten best per levelName and plays hit reactions.
@@ -26,6 +27,7 @@ private bool wylaczKrzykiJakStrzelamy;
 private float maxCzasOczekiwania=10f;
 	// Use this for initialization
 	void Start () {
+		levelName = SceneManager.GetActiveScene().name;
 		GameObject g=GameObject.FindGameObjectWithTag("Luneta");
 		if (g!=null)
 		{

@@ -22,8 +22,10 @@ public class InterfejsTests : Scena
     [Fact]
     public void ATimedRoundScoresAndEntersTheTenBest()
     {
-        PlayerPrefs.SetInt("_-0", 1000);
-        PlayerPrefs.SetInt("_-1", 100);
+        EngineHost.Reset("Ulica");
+        PlayerPrefs.SetInt("Ulica_-0", 1000);
+        PlayerPrefs.SetInt("Ulica_-1", 100);
+        PlayerPrefs.SetInt("Dach_-1", 5000);
         SumaPunktow suma = Punkty();
         Text txt = suma.GetComponent<Text>();
         Klatki(1);
@@ -36,7 +38,8 @@ public class InterfejsTests : Scena
         Klatki(500);
         Assert.Equal("Time out", suma.txtTime.text);
         Assert.Equal(Color.red, suma.txtTime.color);
-        Assert.Equal(new[] { 1000, 300, 100, 0 }, Enumerable.Range(0, 4).Select(i => PlayerPrefs.GetInt("_-" + i)));
+        Assert.Equal(new[] { 1000, 300, 100, 0 }, Enumerable.Range(0, 4).Select(i => PlayerPrefs.GetInt("Ulica_-" + i)));
+        Assert.Equal(new[] { 0, 5000, 0 }, Enumerable.Range(0, 3).Select(i => PlayerPrefs.GetInt("Dach_-" + i)));
         Assert.Equal(new[] { "1,000", "300", "100" }, suma.txtPunkty.Take(3).Select(t => t.text));
         Assert.Equal(new[] { Color.red, Color.yellow, Color.red }, suma.txtPunkty.Take(3).Select(t => t.color));
         suma.AktualizujPunkty(10);

@@ -29,6 +29,15 @@ public class OfiaraTests : Scena
             Klatki(1);
             Assert.Equal(0.5f, anim.GetFloat("Speed"));
         }
+        // A sixth path is left out, and the figure starts on one of the first five.
+        for (int proba = 0; proba < 40; proba++)
+        {
+            EngineHost.Reset();
+            for (int i = 0; i < 6; i++) { Obiekt<Transform>("Punkt", Obiekt<NarysujSciezke>("Sciezka", null, "Sciezka").transform).position = new Vector3(i, 0, 0); }
+            co = Ofiara(new Vector3(0, 1, 0));
+            Klatki(1);
+            Assert.True(co.transform.position.x < 5);
+        }
     }
 
     [Fact]

@@ -13,9 +13,10 @@ namespace UnityEngine
         internal static List<Coroutine> korutyny = new List<Coroutine>();
         internal static int numerKlatki;
 
-        /// <summary>An empty scene at time zero, with the default gravity and no key pressed.</summary>
-        public static void Reset()
+        /// <summary>An empty scene of that name at time zero, with the default gravity and no key pressed.</summary>
+        public static void Reset(string scena = "")
         {
+            SceneManagement.SceneManager.aktywna = scena;
             obiekty.Clear();
             doZniszczenia.Clear();
             korutyny.Clear();

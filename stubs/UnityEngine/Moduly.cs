@@ -47,8 +47,18 @@ namespace UnityEngine.Analytics
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public string name;
+    }
+
     public static class SceneManager
     {
+        internal static string aktywna = string.Empty;
+
+        /// <summary>The scene that the host named in EngineHost.Reset.</summary>
+        public static Scene GetActiveScene() { return new Scene { name = aktywna }; }
+
         /// <summary>The current scene's objects go at the end of the frame.</summary>
         public static void LoadScene(string sceneName)
         {
