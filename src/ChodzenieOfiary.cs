@@ -47,43 +47,43 @@ public class ChodzenieOfiary : MonoBehaviour {
             {
                 // GetComponentsInChildren includes the parent itself at index 0, so copying starts
                 // at 1 and only the children become waypoints.
-                Transform[] tmpSciezka0 = doSciezki[i].GetComponentsInChildren<Transform>();
+                Transform[] tmpSciezka = doSciezki[i].GetComponentsInChildren<Transform>();
 
                 switch (i)
                 {
                     case 0:
-                        sciezka0 = new Transform[tmpSciezka0.Length - 1];
-                        for (int sciezka = 1; sciezka < tmpSciezka0.Length; sciezka++)
+                        sciezka0 = new Transform[tmpSciezka.Length - 1];
+                        for (int j = 1; j < tmpSciezka.Length; j++)
                         {
-                            sciezka0[sciezka - 1] = tmpSciezka0[sciezka];
+                            sciezka0[j - 1] = tmpSciezka[j];
                         }
                         break;
                     case 1:
-                        sciezka1 = new Transform[tmpSciezka0.Length - 1];
-                        for (int sciezka = 1; sciezka < tmpSciezka0.Length; sciezka++)
+                        sciezka1 = new Transform[tmpSciezka.Length - 1];
+                        for (int j = 1; j < tmpSciezka.Length; j++)
                         {
-                            sciezka1[sciezka - 1] = tmpSciezka0[sciezka];
+                            sciezka1[j - 1] = tmpSciezka[j];
                         }
                         break;
                     case 2:
-                        sciezka2 = new Transform[tmpSciezka0.Length - 1];
-                        for (int sciezka = 1; sciezka < tmpSciezka0.Length; sciezka++)
+                        sciezka2 = new Transform[tmpSciezka.Length - 1];
+                        for (int j = 1; j < tmpSciezka.Length; j++)
                         {
-                            sciezka2[sciezka - 1] = tmpSciezka0[sciezka];
+                            sciezka2[j - 1] = tmpSciezka[j];
                         }
                         break;
                     case 3:
-                        sciezka3 = new Transform[tmpSciezka0.Length - 1];
-                        for (int sciezka = 1; sciezka < tmpSciezka0.Length; sciezka++)
+                        sciezka3 = new Transform[tmpSciezka.Length - 1];
+                        for (int j = 1; j < tmpSciezka.Length; j++)
                         {
-                            sciezka3[sciezka - 1] = tmpSciezka0[sciezka];
+                            sciezka3[j - 1] = tmpSciezka[j];
                         }
                         break;
                     case 4:
-                        sciezka4 = new Transform[tmpSciezka0.Length - 1];
-                        for (int sciezka = 1; sciezka < tmpSciezka0.Length; sciezka++)
+                        sciezka4 = new Transform[tmpSciezka.Length - 1];
+                        for (int j = 1; j < tmpSciezka.Length; j++)
                         {
-                            sciezka4[sciezka - 1] = tmpSciezka0[sciezka];
+                            sciezka4[j - 1] = tmpSciezka[j];
                         }
                         break;
                 }
