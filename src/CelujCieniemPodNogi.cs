@@ -4,22 +4,22 @@ public class CelujCieniemPodNogi : MonoBehaviour {
 
     public Transform cien;
     public float jakWysokoNadObiektem;
-    bool coDrugalatka;
+    bool coDrugaKlatka;
 
     /// <summary>
     /// Moves the shadow on every second physics step, above the object, looking straight down.
     /// </summary>
     private void FixedUpdate()
     {
-        if (coDrugalatka)
+        if (coDrugaKlatka)
         {
             cien.transform.position = transform.position + Vector3.up * jakWysokoNadObiektem;
             cien.LookAt(transform.position - Vector3.up);
-            coDrugalatka = false;
+            coDrugaKlatka = false;
         }
         else
         {
-            coDrugalatka = true;
+            coDrugaKlatka = true;
         }
         
     }
