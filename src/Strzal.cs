@@ -14,8 +14,8 @@ public class Strzal : MonoBehaviour {
 	RaycastHit hit;
 	Ray ray;
 	public Color c1 = Color.green;
-	float x = 0.04f;
-	float z = 0.04f;
+	float szerokoscPoczatku = 0.04f;
+	float szerokoscKonca = 0.04f;
 	GameObject g;
 	public bool czyPokazywacLinerenderer;
 	public bool czyPokazywackropke;
@@ -39,7 +39,7 @@ public class Strzal : MonoBehaviour {
 			c1.a -= 0.5f;
 			GetComponent<Renderer>().material.color = c1;
 			lineRenderer.SetColors(c1, c1);
-			lineRenderer.SetWidth(x, z);
+			lineRenderer.SetWidth(szerokoscPoczatku, szerokoscKonca);
 			lineRenderer.SetVertexCount(2);
 		}
 	}
@@ -102,8 +102,7 @@ public class Strzal : MonoBehaviour {
 			{
 				if (decalON)
 				{	
-					Quaternion qq = Quaternion.FromToRotation(Vector3.forward, hit.normal);
-					Instantiate(dziuraPoKuli, hit.point, qq);
+					Instantiate(dziuraPoKuli, hit.point, Quaternion.FromToRotation(Vector3.forward, hit.normal));
 				}
 			}
 
@@ -111,8 +110,7 @@ public class Strzal : MonoBehaviour {
 		// Spawned whether or not the ray hit anything.
 		if (Pocisk != null)
 		{
-			Quaternion lp= transform.rotation;
-			Instantiate(Pocisk, transform.position, lp);
+			Instantiate(Pocisk, transform.position, transform.rotation);
 		}
 	}
 }

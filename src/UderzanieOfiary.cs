@@ -35,10 +35,10 @@ public class UderzanieOfiary : MonoBehaviour {
 		GameObject g=GameObject.FindGameObjectWithTag("ObracanieWszystkieStrony");
 		if (g!=null)
 		{
-			GameObject lp=GameObject.FindGameObjectWithTag("Lufa");
-			if (lp!=null)
+			GameObject lufa=GameObject.FindGameObjectWithTag("Lufa");
+			if (lufa!=null)
 			{
-				s=lp.GetComponent<Strzal>();
+				s=lufa.GetComponent<Strzal>();
 			}
 			czyStrzelamy=true;
 		}
