@@ -6,22 +6,22 @@ public class CzyMamPodlogePodStopa : MonoBehaviour
     private RaycastHit hit;
     private Ray ray;
     public Transform LewaStopa, prawaStopa;
-    private Transform tmp;
+    private Transform nizszaStopa;
     private bool coDrugaKlatka, czySprawdzamyPodlogePodStopami;
-    private NarysujSciezke czy;
+    private NarysujSciezke sciezka;
 
     /// <summary>
     /// Reads the path setting here, but checking stays off until SprawdzajPodloge is called.
     /// </summary>
     void Start()
     {
-        tmp = LewaStopa;
+        nizszaStopa = LewaStopa;
         hit = new RaycastHit();
         co = gameObject.GetComponent<ChodzenieOfiary>();
         GameObject doSciezki = GameObject.FindGameObjectWithTag("Sciezka");
         if (doSciezki != null) {
-            czy = doSciezki.GetComponent<NarysujSciezke>();
-            czySprawdzamyPodlogePodStopami = czy.GetCzySprawdzac();
+            sciezka = doSciezki.GetComponent<NarysujSciezke>();
+            czySprawdzamyPodlogePodStopami = sciezka.GetCzySprawdzac();
         }
         else
         {
@@ -36,8 +36,8 @@ public class CzyMamPodlogePodStopa : MonoBehaviour
     public void SprawdzajPodloge()
     {
        
-        if (czy != null) {
-            czySprawdzamyPodlogePodStopami = czy.GetCzySprawdzac();
+        if (sciezka != null) {
+            czySprawdzamyPodlogePodStopami = sciezka.GetCzySprawdzac();
         }
         else
         {
@@ -61,14 +61,14 @@ public class CzyMamPodlogePodStopa : MonoBehaviour
             {
                 if (LewaStopa.position.y > prawaStopa.position.y)
                 {
-                    tmp = prawaStopa;
+                    nizszaStopa = prawaStopa;
                 }
                 else
                 {
-                    tmp = LewaStopa;
+                    nizszaStopa = LewaStopa;
                 }
-                ray = new Ray(tmp.transform.position, Vector3.down);
-                Debug.DrawRay(tmp.transform.position, Vector3.down, Color.blue);
+                ray = new Ray(nizszaStopa.transform.position, Vector3.down);
+                Debug.DrawRay(nizszaStopa.transform.position, Vector3.down, Color.blue);
                 if (Physics.Raycast(ray, out hit))
                 {
                     if (hit.distance > 0.4f)
